@@ -1,0 +1,11 @@
+namespace Playnite.Common
+{
+    /// <summary>
+    /// Distinguishes file entries from directory entries.
+    /// </summary>
+    public enum FileSystemItem
+    {
+        File,
+        Directory
+    }
+}
