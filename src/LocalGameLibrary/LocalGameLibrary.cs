@@ -1,6 +1,5 @@
 using Playnite.SDK;
 using Playnite.SDK.Data;
-using Playnite.SDK.Events;
 using Playnite.SDK.Models;
 using Playnite.SDK.Plugins;
 using System;
@@ -281,6 +280,39 @@ namespace LocalGameLibrary
         {
             // No metadata is supplied for any game.
             return null;
+        }
+    }
+
+    public class LocalGameLibrary : LibraryPlugin
+    {
+        private LocalGameLibrarySettingsViewModel settings { get; set; }
+
+        public override Guid Id { get; } = Guid.Parse("8b6e8dd9-5d09-4322-ba26-f808604154ae");
+
+        public override string Name => "Local Game Library";
+
+        public LocalGameLibrary(IPlayniteAPI api) : base(api)
+        {
+            settings = new LocalGameLibrarySettingsViewModel(this);
+            Properties = new LibraryPluginProperties
+            {
+                HasSettings = true
+            };
+        }
+
+        public override ISettings GetSettings(bool firstRunSettings)
+        {
+            return settings;
+        }
+
+        public override UserControl GetSettingsView(bool firstRunView)
+        {
+            return new LocalGameLibrarySettingsView();
+        }
+
+        public override LibraryMetadataProvider GetMetadataDownloader()
+        {
+            return new LocalGameMetadataProvider(PlayniteApi, settings.Settings);
         }
     }
 

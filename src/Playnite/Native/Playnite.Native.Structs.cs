@@ -15,6 +15,15 @@ namespace Playnite.Native
     }
 
     /// <summary>
+    /// Point with 32-bit signed coordinates, as MINMAXINFO uses it.
+    /// </summary>
+    public struct POINT
+    {
+        public int x;
+        public int y;
+    }
+
+    /// <summary>
     /// Point with 32-bit signed coordinates.
     /// </summary>
     public struct POINTL
