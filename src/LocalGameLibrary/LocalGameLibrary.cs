@@ -4,6 +4,8 @@ using Playnite.SDK.Models;
 using Playnite.SDK.Plugins;
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Windows.Controls;
 
 namespace LocalGameLibrary
@@ -285,6 +287,8 @@ namespace LocalGameLibrary
 
     public class LocalGameLibrary : LibraryPlugin
     {
+        private static readonly ILogger logger = LogManager.GetLogger();
+
         private LocalGameLibrarySettingsViewModel settings { get; set; }
 
         public override Guid Id { get; } = Guid.Parse("8b6e8dd9-5d09-4322-ba26-f808604154ae");
@@ -298,6 +302,72 @@ namespace LocalGameLibrary
             {
                 HasSettings = true
             };
+        }
+
+        public override IEnumerable<GameMetadata> GetGames(LibraryGetGamesArgs args)
+        {
+            var current = settings.Settings;
+            var cached = File.Exists(current.MetadataCollectionCacheFilePath)
+                ? Serialization.FromJsonFile<LocalGameMetadataCollection>(current.MetadataCollectionCacheFilePath)
+                : new LocalGameMetadataCollection();
+            var collection = cached;
+
+            if (current.RequireScanRepo)
+            {
+                var probeManager = new LocalGameMetadataProbeManager();
+                collection = new LocalGameMetadataCollection();
+                foreach (var repoRoot in current.RepoRoots)
+                {
+                    if (!Directory.Exists(repoRoot))
+                    {
+                        logger.Warn($"Repository root {repoRoot} does not exist, skipped.");
+                        continue;
+                    }
+
+                    foreach (var gameFolder in Directory.GetDirectories(repoRoot))
+                    {
+                        var metadata = (current.ReProbe ? null : cached.FirstOrDefault(a => a.RepoPath == gameFolder))
+                            ?? probeManager.Probe(gameFolder);
+                        if (current.WriteMetadataToRepo)
+                        {
+                            Utils.WriteJsonFile(Path.Combine(gameFolder, "LocalGameMetadata.json"), metadata);
+                        }
+
+                        collection.Add(metadata);
+                    }
+                }
+
+                Utils.WriteJsonFile(current.MetadataCollectionCacheFilePath, collection);
+            }
+
+            // Install folders by the PID that their InstalledGameMetadata.json names.
+            var installDirectories = new Dictionary<string, string>();
+            if (Directory.Exists(current.LibraryRoot))
+            {
+                foreach (var installFolder in Directory.GetDirectories(current.LibraryRoot))
+                {
+                    var installedMetadataFile = Path.Combine(installFolder, "InstalledGameMetadata.json");
+                    if (File.Exists(installedMetadataFile))
+                    {
+                        installDirectories[Serialization.FromJsonFile<InstalledGameMetadata>(installedMetadataFile).PID] = installFolder;
+                    }
+                }
+            }
+
+            var games = new List<GameMetadata>();
+            foreach (var metadata in collection)
+            {
+                var isInstalled = installDirectories.TryGetValue(metadata.PID, out var installDirectory);
+                games.Add(new GameMetadata
+                {
+                    GameId = metadata.PID,
+                    Name = string.IsNullOrEmpty(metadata.RecommendedInstallFolderName) ? metadata.PID : metadata.RecommendedInstallFolderName,
+                    IsInstalled = isInstalled,
+                    InstallDirectory = installDirectory
+                });
+            }
+
+            return games;
         }
 
         public override ISettings GetSettings(bool firstRunSettings)
